@@ -42,15 +42,15 @@ namespace DashView
         }
 
 		/// <summary>
-		/// Only fills in built-in defaults: dial 1 speed, dial 2 RPM, dial 3 advance angle, dial 4
-		/// engine temp, day colours.
+		/// Only fills in built-in defaults: dial 1 speed, dial 2 RPM, dial 3 engine temp, dial 4
+		/// advance angle, day colours.
 		/// </summary>
 		public void Load()
 		{
 			this.nDial1 = 0;
 			this.nDial2 = 1;
-			this.nDial3 = 3;
-			this.nDial4 = 2;
+			this.nDial3 = 2;
+			this.nDial4 = 3;
 			this.bDayMode = true;
 		}
 
