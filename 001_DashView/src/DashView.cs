@@ -7,4 +7,17 @@ namespace DashView
 	/// Internal, so the delegate is visible only within this assembly.
 	/// </summary>
 	internal delegate void ChangeHandler();
+
+	internal class Program
+	{
+		/// <summary>
+		/// The start: args[0] is the number of the adaptor's COM port.
+		/// </summary>
+		[System.STAThread]
+		static void Main(string[] args)
+		{
+			OBDKeyLibCFIf LibIf = new OBDKeyLibCFIf(System.Convert.ToByte(args[0]));
+			Application.Run(new MainDashView(ref LibIf));
+		}
+	}
 }
