@@ -20,6 +20,7 @@ namespace DashView
 		private System.Windows.Forms.TextBox textBoxHigh;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.PictureBox pictureBox2;
+		private System.Windows.Forms.Button button1;
 
 		private RoundGauge m_rg;
 		private bool       m_Cancelled;
@@ -68,6 +69,7 @@ namespace DashView
 			this.textBoxHigh = new System.Windows.Forms.TextBox();
 			this.label3 = new System.Windows.Forms.Label();
 			this.pictureBox2 = new System.Windows.Forms.PictureBox();
+			this.button1 = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// linkLabel1
@@ -148,10 +150,21 @@ namespace DashView
 			this.pictureBox2.Location = new System.Drawing.Point(33, 0);
 			this.pictureBox2.Name = "pictureBox2";
 			this.pictureBox2.Size = new System.Drawing.Size(180, 63);
+			// 
+			// button1
+			// 
+			this.button1.ForeColor = Color.FromArgb(93,135,177);
+			this.button1.Location = new System.Drawing.Point(108, 200);
+			this.button1.Name = "button1";
+			this.button1.Size = new System.Drawing.Size(80, 24);
+			this.button1.TabIndex = 1;
+			this.button1.Text = "Cancel";
+			this.button1.Click += new System.EventHandler(this.button1_Click);
 
 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.ClientSize = new System.Drawing.Size(240, 294);
+			this.Controls.Add(this.button1);
 			this.Controls.Add(this.pictureBox2);
 			this.Controls.Add(this.label3);
 			this.Controls.Add(this.textBoxHigh);
