@@ -17,7 +17,9 @@ namespace DashView
 		static void Main(string[] args)
 		{
 			OBDKeyLibCFIf LibIf = new OBDKeyLibCFIf(System.Convert.ToByte(args[0]));
-			Application.Run(new MainDashView(ref LibIf));
+			MainDashView Dash = new MainDashView(ref LibIf);
+			WinApi.SetWinFullScreen(Dash.Handle);
+			Application.Run(Dash);
 		}
 	}
 }
