@@ -514,10 +514,10 @@ namespace DashView
 			}
 
 			// Send a command then place result in a label
-			bool Success = false;
+			bool Success = true;
 			
-			// Success stays false both when the value is not reported and when the read fails.
-			// Once initialised, either case takes the lost-link path below.
+			// Success turns false only when a read is tried and fails. Once initialised, that
+			// takes the lost-link path below; a value that is not reported is not read.
 			if (nCommandIndex==0)
 			{
 				if (dlgOBDIf.IsVehicleSpeedReported)
@@ -619,6 +619,8 @@ namespace DashView
 				{
 					MessageBox.Show("Error in closing communications");
 				}
+				// Initialise again on the next ticks, until the adaptor answers
+				BIsinitialised = false;
 			}
 
 		}
