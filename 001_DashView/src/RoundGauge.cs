@@ -174,10 +174,11 @@ namespace DashView
 		private void DrawZone(Graphics g, Color c, RectangleF rcArc, long nFrom, long nTo)
 		{
 			float fFrom = AngleOf(nFrom);
-			if (AngleOf(nTo) > fFrom)
+			float fTo   = AngleOf(nTo);
+			if (fTo > fFrom)
 			{
 				using (Pen p = new Pen(c, 4))
-					g.DrawArc(p, rcArc, fFrom, AngleOf(nTo) - fFrom);
+					g.DrawArc(p, rcArc, fFrom, fTo - fFrom);
 			}
 		}
 
