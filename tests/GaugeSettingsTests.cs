@@ -29,7 +29,7 @@ namespace DashView.Tests
 		public void ClosingAppliesTheFieldsAndCancelLeavesTheGauge()
 		{
 			OBDKeyLibCFIf LibIf = new OBDKeyLibCFIf(9);
-			RoundGauge rg = new MainDashView(ref LibIf).Controls.OfType<RoundGauge>().First(g => g.Text == "KMH");
+			RoundGauge rg = StandIn.Gauge(new MainDashView(ref LibIf), "KMH");
 
 			Edit(rg, "10", "200", "20", "150").Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
 			Assert.Equal(new [] { 0, 255, 0, 180 }, Limits(rg));

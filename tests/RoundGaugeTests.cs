@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using OBDKeyLibCF;
 using Xunit;
 
@@ -12,7 +11,7 @@ namespace DashView.Tests
 		{
 			// The speed gauge as MainDashView sets it up: 0 to 255 km/h, warning above 180
 			OBDKeyLibCFIf LibIf = new OBDKeyLibCFIf(9);
-			RoundGauge rg = new MainDashView(ref LibIf).Controls.OfType<RoundGauge>().First(g => g.Text == "KMH");
+			RoundGauge rg = StandIn.Gauge(new MainDashView(ref LibIf), "KMH");
 			List<string> Events = new List<string>();
 			rg.HighWarn        += (sender, EnteredZone) => Events.Add("HighWarn " + EnteredZone);
 			rg.MaxValueReached += sender => Events.Add("MaxValueReached");

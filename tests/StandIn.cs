@@ -50,12 +50,19 @@ namespace DashView.Tests
 		}
 
 		/// <summary>
-		/// The values of the dashboard's speed, RPM, coolant and advance gauges, found by unit.
+		/// The dashboard's gauge of the unit ("KMH", "RPM", "Deg C" or "Deg").
+		/// </summary>
+		public static RoundGauge Gauge(Form Dash, string Unit)
+		{
+			return Dash.Controls.OfType<RoundGauge>().First(rg => rg.Text == Unit);
+		}
+
+		/// <summary>
+		/// The values of the dashboard's speed, RPM, coolant and advance gauges.
 		/// </summary>
 		public static int [] Values(Form Dash)
 		{
-			return new string [] { "KMH", "RPM", "Deg C", "Deg" }.Select(
-				Unit => Dash.Controls.OfType<RoundGauge>().First(rg => rg.Text == Unit).Value).ToArray();
+			return new string [] { "KMH", "RPM", "Deg C", "Deg" }.Select(Unit => Gauge(Dash, Unit).Value).ToArray();
 		}
 	}
 }
