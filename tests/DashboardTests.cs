@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using OBDKeyLibCF;
@@ -56,6 +57,8 @@ namespace DashView.Tests
 				int [] Car = { 88, 2500, 92, 12 };
 				StandIn.PumpUntil(() => StandIn.Values(m_Dash).SequenceEqual(Car));
 				Assert.Equal(Car, StandIn.Values(m_Dash));
+				// Day colours from the start: the gauges copy the white background
+				Assert.Equal(Color.White, StandIn.Gauge(m_Dash, "KMH").BackColor);
 
 				Exit();
 				Assert.True(m_Dash.IsDisposed);

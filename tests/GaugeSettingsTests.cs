@@ -36,6 +36,10 @@ namespace DashView.Tests
 
 			Edit(rg, "10", "200", "20", "150").Close();
 			Assert.Equal(new [] { 10, 200, 20, 150 }, Limits(rg));
+
+			// A field that is not a whole number leaves the gauge as it was
+			Edit(rg, "5", "", "20", "150").Close();
+			Assert.Equal(new [] { 10, 200, 20, 150 }, Limits(rg));
 		}
 	}
 }

@@ -196,14 +196,16 @@ namespace DashView
 
 		private void GaugeSettings_Closed(object sender, System.EventArgs e)
 		{
-			// Values are written in order with no range check. A field that fails to parse as a
-			// base-10 integer throws, leaving the earlier fields already applied.
-			if (!m_Cancelled)
+			// Values are written with no range check, and only when all four fields parse as
+			// integers; otherwise the gauge is left as it was.
+			int nMin, nMax, nLow, nHigh;
+			if (!m_Cancelled && int.TryParse(textBoxMin.Text, out nMin) && int.TryParse(textBoxMax.Text, out nMax)
+				&& int.TryParse(textBoxLow.Text, out nLow) && int.TryParse(textBoxHigh.Text, out nHigh))
 			{
-				m_rg.MinValue      = System.Convert.ToInt32(textBoxMin.Text,10);
-				m_rg.MaxValue      = System.Convert.ToInt32(textBoxMax.Text,10);
-				m_rg.LowWarnValue  = System.Convert.ToInt32(textBoxLow.Text,10);
-				m_rg.HighWarnValue = System.Convert.ToInt32(textBoxHigh.Text,10);
+				m_rg.MinValue      = nMin;
+				m_rg.MaxValue      = nMax;
+				m_rg.LowWarnValue  = nLow;
+				m_rg.HighWarnValue = nHigh;
 			}
 		}
 

@@ -378,6 +378,7 @@ namespace DashView
 			// MainDashView
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
+			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(240, 320);
 			this.ControlBox = false;
 			this.Controls.Add(this.button2);
@@ -415,6 +416,10 @@ namespace DashView
 			this.Controls.Remove(rg1);
 			this.Controls.Remove(rg2);
 			this.Controls.Remove(rg3);
+			rg0.Dispose();
+			rg1.Dispose();
+			rg2.Dispose();
+			rg3.Dispose();
 		}
 
 		/// <summary>
