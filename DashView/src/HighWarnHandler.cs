@@ -18,6 +18,6 @@ namespace DashView
 	/// </remarks>
 	/// <param name="sender">object sending the event</param>
 	/// <param name="EnteredZone">true when the value enters the
-	/// high warning zinze</param>
+	/// high warning zone</param>
 	public delegate void HighWarnHandler(object sender, bool EnteredZone);
 }

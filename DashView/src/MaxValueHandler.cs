@@ -6,7 +6,7 @@ namespace DashView
 	/// value.
 	/// </summary>
 	/// <para>Constructs an event handler that handles the
-	/// <see cref="RoundGauge.MaxValue"/> event.</para>
+	/// <see cref="RoundGauge.MaxValueReached"/> event.</para>
 	/// <remarks>
 	/// <para>The sender will be the round gauge object.</para>
 	/// <para>This event is raised when the round gauge's value attains
