@@ -105,11 +105,10 @@ namespace DashView
 		/// <summary>
 		/// Gets the click processing delegate for the collection.
 		/// </summary>
-		private RgClickProcHndlr GetClickProc(int nOption)
+		private RgClickProcHndlr GetClickProc(int nLoc)
 		{
-			// nOption here is the screen position 0 to 3, not the dial type, and only those
-			// positions have a handler.
-			switch(nOption)
+			// Only the screen positions 0 to 3 have a handler.
+			switch(nLoc)
 			{
 				case 0: return new RgClickProcHndlr(this.rg0ClickProcessor);
 				case 1: return new RgClickProcHndlr(this.rg1ClickProcessor);
