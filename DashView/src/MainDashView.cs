@@ -123,8 +123,8 @@ namespace DashView
 		/// </summary>
 		private void InitialiseGauge(int nLoc, RoundGauge rg, int nOption, Point pt, Size sz)
 		{
-			rg.Location = new Point(pt.X,pt.Y);
-			rg.Size     = new Size(sz.Width,sz.Height);
+			rg.Location = pt;
+			rg.Size     = sz;
 			rg.Show();
 
 			// The dial type sets the limits. The position nLoc picks the click handler, so the
@@ -599,15 +599,12 @@ namespace DashView
 				// MessageBox runs a modal loop, so an Exit click made now only sets m_BClosing and
 				// closing finishes in NextCommandEventProcessor.
 				MessageBox.Show("Lost communication to OBD Key after " + nCommandCounts.ToString() + " commands. Please re-connect with Bluetooth.");
-				bool bBreakOut      = true;
 				int nRepeatCounts = 0;
 				string s1 = "";
-				string s2 = "atz";
-				// bBreakOut is never cleared, so the loop ends by the count alone and sends "atz"
-				// three times (counts 1, 2, 3).
-				while(bBreakOut)
+				// Sends "atz" three times (counts 1, 2, 3).
+				while(true)
 				{
-					dlgOBDIf.SendMsgDirect(ref s1, s2);
+					dlgOBDIf.SendMsgDirect(ref s1, "atz");
 					nRepeatCounts++;
 					if (nRepeatCounts>2)
 						break;

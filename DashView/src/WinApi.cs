@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 	
@@ -56,8 +55,7 @@ namespace DashView
 			SetWindowPos(hwnd, HWND_TOP, 0, 0, ScreenX, ScreenY, SWP_SHOWWINDOW);
 
 			// Moves again to the same full-screen rectangle without repainting.
-			Rectangle rc = new Rectangle(0,0,ScreenX,ScreenY);
-			MoveWindow(hwnd, rc.Left, rc.Top, rc.Width, rc.Height, false);
+			MoveWindow(hwnd, 0, 0, ScreenX, ScreenY, false);
 		}
 
 	}
