@@ -88,7 +88,7 @@ namespace DashView
 			dial4SensorComboBox.SelectedIndex = userOptions.nDial4;
 
 			// The checkbox shows night mode, so it is the inverse of bDayMode.
-			checkBox_NightMode.Checked = ((userOptions.bDayMode == true) ? false : true );
+			checkBox_NightMode.Checked = !userOptions.bDayMode;
 		}
 
 		protected override void Dispose( bool disposing )
@@ -231,7 +231,7 @@ namespace DashView
 		/// </summary>
 		private void DashViewOptions_Closed(object sender, System.EventArgs e)
 		{
-			userOptions.bDayMode = ((checkBox_NightMode.Checked == false) ? true : false );
+			userOptions.bDayMode = !checkBox_NightMode.Checked;
 
 			// An empty selection gives -1, which the byte cast turns into 255.
 			userOptions.nDial1 = (byte)dial1SensorComboBox.SelectedIndex;
